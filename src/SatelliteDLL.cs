@@ -78,6 +78,25 @@ namespace Satellite_DLLs
 			base.Dispose( disposing );
 		}
 
+		[STAThread]
+		static void Main(string[] args)
+		{
+			SatelliteDLL form = new SatelliteDLL();
+			if(args.Length > 0)
+			{
+				FileStream fs = new FileStream(args[0], FileMode.Open, FileAccess.Read);
+				try
+				{
+					form.LoadFile(fs, args[0]);
+				}
+				finally
+				{
+					fs.Close();
+				}
+			}
+			Application.Run(form);
+		}
+
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
@@ -759,12 +778,12 @@ namespace Satellite_DLLs
 					if(-1 == index)
 						fileName+= childExtension;
 					string outfile =fileName +  ".resx";
-					Image i = Image.FromFile(litem.Text);
+					Image i = Image.FromFile(Path.Combine(props.InputDirectory, litem.Text));
 					ResXResourceWriter rxw =  new ResXResourceWriter(props.OutputDirectory + "\\" +outfile);
 					rxw.AddResource("Image", i);
 					rxw.Close();
 					fileName += ".resources";
-					arguments = props.OutputDirectory + "\\" + outfile + " " + props.OutputDirectory + "\\" + fileName;
+					arguments = "\"" + props.OutputDirectory + "\\" + outfile + "\" \"" + props.OutputDirectory + "\\" + fileName + "\"";
 					p_si.Arguments = arguments;
 					p_si.FileName = sdkBinDirectory + "resgen.exe";
 					proc = Process.Start(p_si);
@@ -789,7 +808,7 @@ namespace Satellite_DLLs
 				}
 				else if(litem.Text.EndsWith(".resources")) 
 				{ 
-					resourcefileName.Add(litem.Text);
+					resourcefileName.Add(Path.Combine(props.InputDirectory, litem.Text));
 					fullOutFullNamespace.Add(nspace+"."+fileName.Substring(fileName.LastIndexOf("\\")+1));
 				}
 			}
