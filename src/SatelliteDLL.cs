@@ -60,6 +60,7 @@ namespace Satellite_DLLs
 			{
 				this.sdkBinDirectory = (string) key.GetValue("sdkInstallRoot")+"bin\\";
 				this.installRoot = (string) key.GetValue("InstallRoot") + props.FrameWorkVersion + "\\";
+				key.Close();
 			}
 		}
 
@@ -526,6 +527,7 @@ namespace Satellite_DLLs
 				{
 					this.sdkBinDirectory = (string) key.GetValue("sdkInstallRoot")+"bin\\";
 					this.installRoot = (string) key.GetValue("InstallRoot") + props.FrameWorkVersion + "\\";
+					key.Close();
 				}
 			}
 		}
@@ -548,18 +550,21 @@ namespace Satellite_DLLs
 		public  void LoadFile(Stream stm, string fileName)
 		{
 			SaveCurrent();
-			this.fileName = fileName;
 			BinaryFormatter bfm = new BinaryFormatter();
+			bfm.Binder = new ProjectBinder();
 			try
 			{
 				try
 				{
 					this.props = (Properties) bfm.Deserialize(stm);
 				}
-				catch(Exception)
+				catch(Exception ex)
 				{
+					MessageBox.Show(this, ex.Message, this.Text + " - " + fileName);
+					return;
 				}
 
+				this.fileName = fileName;
 				this.DocumentFile.Text = this.fileName;
 				this.Directory.Text = this.props.OutputDirectory;
 				this.DocumentFile.Text = this.fileName;	 
@@ -569,17 +574,18 @@ namespace Satellite_DLLs
 				{
 					this.sdkBinDirectory = (string) key.GetValue("sdkInstallRoot")+"bin\\";
 					this.installRoot = (string) key.GetValue("InstallRoot") + props.FrameWorkVersion + "\\";
+					key.Close();
 				}
 			}
 			catch(Exception ex)
 			{
-				MessageBox.Show(this, this.Text, ex.Message);
+				MessageBox.Show(this, ex.Message, this.Text);
 			}
+			this.listView.Items.Clear();
 			try
 			{
 				StringCollection sc = (StringCollection) bfm.Deserialize(stm);
 				StringCollection sc1 = (StringCollection) bfm.Deserialize(stm);
-				this.listView.Items.Clear();
 				ListViewItem litem;
 				for(int item=0;item<sc.Count; ++item)
 				{
@@ -587,7 +593,10 @@ namespace Satellite_DLLs
 					litem.SubItems.Add(sc1[item]);
 				}
 			}
-			catch(Exception) { }
+			catch(Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, this.Text + " - " + fileName);
+			}
 			this.dirty = false;
 		}
 
@@ -610,7 +619,7 @@ namespace Satellite_DLLs
 
 		private void miSave_Click(object sender, System.EventArgs e)
 		{
-			FileStream fs = new FileStream(this.fileName, FileMode.Open, FileAccess.Write);
+			FileStream fs = new FileStream(this.fileName, FileMode.Truncate, FileAccess.Write);
 			try
 			{
 				Save(fs);
@@ -771,40 +780,48 @@ namespace Satellite_DLLs
 				else if(litem.Text.EndsWith(".bmp") || litem.Text.EndsWith(".cur") || 
 					litem.Text.EndsWith(".ico") || litem.Text.EndsWith(".png") || litem.Text.EndsWith(".jpg")) 
 				{ //If file is an image create a resx file.
-					int index =  fileName.LastIndexOf("\\");
-					fileName = fileName.Remove(0,index+1);
-					fileName = fileName.Remove(fileName.Length - 4,4); 
-					index = fileName.IndexOf(childExtension);
-					if(-1 == index)
-						fileName+= childExtension;
-					string outfile =fileName +  ".resx";
-					Image i = Image.FromFile(Path.Combine(props.InputDirectory, litem.Text));
-					ResXResourceWriter rxw =  new ResXResourceWriter(props.OutputDirectory + "\\" +outfile);
-					rxw.AddResource("Image", i);
-					rxw.Close();
-					fileName += ".resources";
-					arguments = "\"" + props.OutputDirectory + "\\" + outfile + "\" \"" + props.OutputDirectory + "\\" + fileName + "\"";
-					p_si.Arguments = arguments;
-					p_si.FileName = sdkBinDirectory + "resgen.exe";
-					proc = Process.Start(p_si);
-					output = proc.StandardOutput.ReadToEnd();
-					this.statusText.Text += output;
-					proc.WaitForExit();
-					if(proc.ExitCode != 0)
+					try
 					{
-						error = proc.StandardError.ReadToEnd();
-						if(error.Length < 1)
+						int index =  fileName.LastIndexOf("\\");
+						fileName = fileName.Remove(0,index+1);
+						fileName = fileName.Remove(fileName.Length - 4,4); 
+						index = fileName.IndexOf(childExtension);
+						if(-1 == index)
+							fileName+= childExtension;
+						string outfile =fileName +  ".resx";
+						Image i = Image.FromFile(Path.Combine(props.InputDirectory, litem.Text));
+						ResXResourceWriter rxw =  new ResXResourceWriter(props.OutputDirectory + "\\" +outfile);
+						rxw.AddResource("Image", i);
+						rxw.Close();
+						i.Dispose();
+						fileName += ".resources";
+						arguments = "\"" + props.OutputDirectory + "\\" + outfile + "\" \"" + props.OutputDirectory + "\\" + fileName + "\"";
+						p_si.Arguments = arguments;
+						p_si.FileName = sdkBinDirectory + "resgen.exe";
+						proc = Process.Start(p_si);
+						output = proc.StandardOutput.ReadToEnd();
+						this.statusText.Text += output;
+						proc.WaitForExit();
+						if(proc.ExitCode != 0)
 						{
-							error = "Error code: " + proc.ExitCode;
+							error = proc.StandardError.ReadToEnd();
+							if(error.Length < 1)
+							{
+								error = "Error code: " + proc.ExitCode;
+							}
+							MessageBox.Show(this, error, this.Text + " - " + litem.Text);
 						}
-						MessageBox.Show(this, error, this.Text + " - " + litem.Text);
+						else
+						{
+							resourcefileName.Add(props.OutputDirectory + "\\" + fileName);
+							fullOutFullNamespace.Add(nspace+"."+fileName);
+						}
+						proc.Close();
 					}
-					else
+					catch(Exception ex)
 					{
-						resourcefileName.Add(props.OutputDirectory + "\\" + fileName);
-						fullOutFullNamespace.Add(nspace+"."+fileName);
+						MessageBox.Show( ex.ToString(), this.Text);
 					}
-					proc.Close();
 				}
 				else if(litem.Text.EndsWith(".resources")) 
 				{ 
@@ -822,7 +839,7 @@ namespace Satellite_DLLs
 				{
 					fName = resourcefileName[item];
 					ofName = fullOutFullNamespace[item];
-					arguments += " /embed:\"" + fName+"\"," + ofName;
+					arguments += " /embed:\"" + fName+"," + ofName + "\"";
 				}
 				arguments += " /culture:" + this.props.Culture.Name;
 				arguments += " /out:\"" +  props.OutputDirectory + "\\" + props.OutputFileName + "\"";

@@ -12,17 +12,17 @@ namespace Satellite_DLLs.Tests
 {
 	/// <summary>
 	/// Build Assembly runs resgen and al, found through the registry: run these under
-	/// stubs/netfx-sdk.sh. Every message box that the build shows is a failure, kept in asked.
+	/// stubs/netfx-sdk.sh. Every message box that the build shows, a failure, is kept in asked.
 	/// </summary>
 	public class BuildTests : FormTest
 	{
-		private string Build(Properties props, string[] files)
+		private string Build(Properties props, string[] files, string nameSpace, int failures)
 		{
 			File.WriteAllText(Path.Combine(this.folder, "strings.txt"), "Hello=Bonjour\n");
 			this.Start(new Answer(this.Cancel));
-			this.Open(props, files, "App");
+			this.Open(props, files, nameSpace);
 			this.Handler("miBuildDLL_Click");
-			Assert.Empty(this.asked);
+			Assert.Equal(failures, this.asked.Count);
 			return Path.Combine(props.OutputDirectory, props.OutputFileName);
 		}
 
@@ -44,13 +44,13 @@ namespace Satellite_DLLs.Tests
 			ResourceWriter writer = new ResourceWriter(Path.Combine(this.folder, "data.fr.resources"));
 			writer.AddResource("Answer", "42");
 			writer.Close();
-			string dll = this.Build(this.NewProject(), new string[] {"strings.txt", "form.resx", "logo.png", "data.fr.resources"});
+			string dll = this.Build(this.NewProject(), new string[] {"strings.txt", "form.resx", "logo.png", "data.fr.resources"}, "Root name space", 0);
 			Assert.Equal("fr", AssemblyName.GetAssemblyName(dll).CultureInfo.Name);
 			Assembly assembly = Assembly.Load(File.ReadAllBytes(dll));
-			Assert.Equal("Bonjour", Read(assembly, "App.strings.fr.resources", "Hello"));
-			Assert.Equal("Titre", Read(assembly, "App.form.fr.resources", "Title"));
-			Assert.Equal(4, ((Bitmap) Read(assembly, "App.logo.fr.resources", "Image")).Width);
-			Assert.Equal("42", Read(assembly, "App.data.fr.resources", "Answer"));
+			Assert.Equal("Bonjour", Read(assembly, "Root name space.strings.fr.resources", "Hello"));
+			Assert.Equal("Titre", Read(assembly, "Root name space.form.fr.resources", "Title"));
+			Assert.Equal(4, ((Bitmap) Read(assembly, "Root name space.logo.fr.resources", "Image")).Width);
+			Assert.Equal("42", Read(assembly, "Root name space.data.fr.resources", "Answer"));
 			object[] product = assembly.GetCustomAttributes(typeof(AssemblyProductAttribute), false);
 			Assert.Equal("Sample Product", ((AssemblyProductAttribute) product[0]).Product);
 			Assert.Contains("strings.txt", ((TextBox) Get(this.form, "statusText")).Text);
@@ -65,7 +65,7 @@ namespace Satellite_DLLs.Tests
 			ProcessStartInfo sn = new ProcessStartInfo("sn", "-q -k \"" + props.StrongNameKeyFile + "\"");
 			sn.UseShellExecute = false;
 			Process.Start(sn).WaitForExit();
-			string dll = this.Build(props, new string[] {"strings.txt"});
+			string dll = this.Build(props, new string[] {"strings.txt"}, "App", 0);
 			Assert.NotEmpty(AssemblyName.GetAssemblyName(dll).GetPublicKey());
 		}
 
@@ -75,8 +75,17 @@ namespace Satellite_DLLs.Tests
 			Properties props = this.NewProject();
 			props.UseTemplateFile = true;
 			props.TemplateFileName = typeof(SatelliteDLL).Assembly.Location;
-			string dll = this.Build(props, new string[] {"strings.txt"});
+			string dll = this.Build(props, new string[] {"strings.txt"}, "App", 0);
 			Assert.Equal(typeof(SatelliteDLL).Assembly.GetName().Version, AssemblyName.GetAssemblyName(dll).Version);
+		}
+
+		[Fact]
+		public void MissingImageIsReportedAndTheRestIsLinked()
+		{
+			string dll = this.Build(this.NewProject(), new string[] {"gone.png", "strings.txt"}, "App", 1);
+			Assembly assembly = Assembly.Load(File.ReadAllBytes(dll));
+			Assert.Equal("Bonjour", Read(assembly, "App.strings.fr.resources", "Hello"));
+			Assert.Equal(Cursors.Default, this.form.Cursor);
 		}
 	}
 }

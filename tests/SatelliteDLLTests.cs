@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 
@@ -227,6 +228,31 @@ namespace Satellite_DLLs.Tests
 			Assert.Equal(path, ((StatusBarPanel) Get(this.form, "DocumentFile")).Text);
 			Assert.Equal(saved.OutputDirectory, ((StatusBarPanel) Get(this.form, "Directory")).Text);
 			Assert.False(this.Dirty);
+		}
+
+		[Fact]
+		public void AnUnreadableFileIsReported()
+		{
+			this.Start(new Answer(this.Cancel));
+			string path = this.Open(this.NewProject(), new string[] {"strings.txt"}, "App");
+			string other = Path.Combine(this.folder, "other.loc");
+			File.WriteAllText(other, "not a project");
+			FileStream fs = new FileStream(other, FileMode.Open, FileAccess.Read);
+			this.form.LoadFile(fs, other);
+			fs.Close();
+			Assert.Single(this.asked);
+			Assert.Equal(path, Get(this.form, "fileName"));
+			Assert.Single(this.List.Items);
+
+			// Settings that read, with no lists after them.
+			fs = new FileStream(other, FileMode.Create);
+			new BinaryFormatter().Serialize(fs, this.NewProject());
+			fs.Position = 0;
+			this.form.LoadFile(fs, other);
+			fs.Close();
+			Assert.Equal(2, this.asked.Count);
+			Assert.Equal(other, Get(this.form, "fileName"));
+			Assert.Empty(this.List.Items);
 		}
 
 		private void SaveAsCopy(Form dialog)
