@@ -720,10 +720,9 @@ namespace Satellite_DLLs
 			{
 				// A null value throws here. A culture not in the list leaves the selection
 				// unchanged, but the label still shows its name.
-				CultureInfo ci = value;
 				this.cultureCombo.SelectedItem = value; 
 				// Display the culture 
-				this.cultureName.Text = ci.Name;
+				this.cultureName.Text = value.Name;
 			}
 		}
 		/// <summary>
@@ -731,13 +730,13 @@ namespace Satellite_DLLs
 		/// </summary>
 		public string InputDirectory
 		{
-			get {return (string)this.inputDirectory.Text;}
+			get {return this.inputDirectory.Text;}
 			set {this.inputDirectory.Text = value;}
 
 		}
 		public string OutputDirectory
 		{
-			get {return (string)this.outputDirectory.Text;}
+			get {return this.outputDirectory.Text;}
 			set {this.outputDirectory.Text = value;}
 
 		}
@@ -749,7 +748,7 @@ namespace Satellite_DLLs
 		}
 		public string TemplateFileName
 		{
-			get {return (string)this.templateFileName.Text;}
+			get {return this.templateFileName.Text;}
 			set {this.templateFileName.Text = value;}
 
 		}
@@ -761,7 +760,7 @@ namespace Satellite_DLLs
 		}
 		public string FrameWorkVersion
 		{
-			get {return (string)this.frameWorkVersion.Text;}
+			get {return this.frameWorkVersion.Text;}
 			set {this.frameWorkVersion.Text = value;}
 		}
 		public bool DelaySign

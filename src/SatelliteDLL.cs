@@ -903,7 +903,6 @@ namespace Satellite_DLLs
 		{
 			if(e.Data.GetDataPresent(DataFormats.FileDrop))
 			{
-				string[] files = (string[]) e.Data.GetData(DataFormats.FileDrop);
 				e.Effect = DragDropEffects.Copy;
 			}
 		}
