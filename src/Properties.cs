@@ -12,7 +12,7 @@ namespace Satellite_DLLs
 		/// <summary>
 		/// Starts as the culture of the thread that creates the object, not a fixed culture.
 		/// </summary>
-		private System.Globalization.CultureInfo info=System.Globalization.CultureInfo.CurrentCulture;
+		private System.Globalization.CultureInfo culture=System.Globalization.CultureInfo.CurrentCulture;
 		private string inputDirectory;
 		private string outputDirectory;
 		private string outputFileName;
@@ -33,7 +33,7 @@ namespace Satellite_DLLs
 		{
 			// Defaults are set again here because field initializers do not run when a formatter
 			// calls this constructor; they hold for any value read before a GetValue call fails.
-			this.info=System.Globalization.CultureInfo.CurrentCulture;
+			this.culture=System.Globalization.CultureInfo.CurrentCulture;
 			useTemplateFile=false;
 			frameWorkVersion="v1.0.3705";
 			delaySign=false;
@@ -44,9 +44,7 @@ namespace Satellite_DLLs
 			// is swallowed.
 			try
 			{
-				// Inside this constructor the parameter named info hides the field, so this.info
-				// is needed to assign the culture.
-				this.info=(System.Globalization.CultureInfo)info.GetValue("CultureInfo",typeof(System.Globalization.CultureInfo));
+				this.culture=(System.Globalization.CultureInfo)info.GetValue("CultureInfo",typeof(System.Globalization.CultureInfo));
 				inputDirectory=(string)info.GetValue("InputDirectory",typeof(string));
 				outputDirectory=(string)info.GetValue("OutputDirectory",typeof(string));
 				outputFileName=(string)info.GetValue("OutputFileName",typeof(string));
@@ -72,9 +70,7 @@ namespace Satellite_DLLs
 		{
 			try
 			{
-				// The field must be qualified with this, because the parameter named info refers
-				// to the SerializationInfo.
-				info.AddValue("CultureInfo",this.info);
+				info.AddValue("CultureInfo",this.culture);
 				info.AddValue("InputDirectory",inputDirectory);
 				info.AddValue("OutputDirectory",outputDirectory);
 				info.AddValue("OutputFileName",outputFileName);
@@ -98,11 +94,11 @@ namespace Satellite_DLLs
 		{
 			get
 			{
-				return this.info;
+				return this.culture;
 			}
 			set
 			{
-				info=value;
+				culture=value;
 			}
 		}
 		public string InputDirectory
