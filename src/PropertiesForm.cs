@@ -377,7 +377,7 @@ namespace Satellite_DLLs
 			this.checkBoxUseTemplate.TabIndex = 0;
 			this.checkBoxUseTemplate.Text = "Use Template File";
 			this.checkBoxUseTemplate.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-			this.checkBoxUseTemplate.Click += new System.EventHandler(this.checkBoxUseTemplate_CheckedChanged);
+			this.checkBoxUseTemplate.Click += new System.EventHandler(this.checkBoxUseTemplate_Click);
 			// 
 			// templateFileNamePicker
 			// 
@@ -560,7 +560,7 @@ namespace Satellite_DLLs
 			this.checkBoxDelaySign.TabIndex = 0;
 			this.checkBoxDelaySign.Text = "Delay Sign";
 			this.checkBoxDelaySign.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-			this.checkBoxDelaySign.Click += new System.EventHandler(this.checkBoxDelaySign_CheckedChanged);
+			this.checkBoxDelaySign.Click += new System.EventHandler(this.checkBoxDelaySign_Click);
 			// 
 			// PropertiesForm
 			// 
@@ -638,10 +638,10 @@ namespace Satellite_DLLs
 		}
 
 		/// <summary>
-		/// This is wired to Click, not CheckedChanged. Setting DelaySign in code does not run it,
-		/// so the enabled state of the fields is left as it was.
+		/// Setting DelaySign in code does not run it, so the enabled state of the fields is left as
+		/// it was.
 		/// </summary>
-		private void checkBoxDelaySign_CheckedChanged(object sender, System.EventArgs e)
+		private void checkBoxDelaySign_Click(object sender, System.EventArgs e)
 		{
 			if (this.checkBoxDelaySign.Checked)
 			{
@@ -667,10 +667,10 @@ namespace Satellite_DLLs
 		}
 
 		/// <summary>
-		/// Mirror of the delay-sign handler and also wired to Click. Unchecking one box enables the
-		/// other's fields but does not tick the other box.
+		/// Mirror of the delay-sign handler. Unchecking one box enables the other's fields but does
+		/// not tick the other box.
 		/// </summary>
-		private void checkBoxUseTemplate_CheckedChanged(object sender, System.EventArgs e)
+		private void checkBoxUseTemplate_Click(object sender, System.EventArgs e)
 		{
 			if (this.checkBoxUseTemplate.Checked)
 			{

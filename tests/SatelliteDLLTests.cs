@@ -168,13 +168,13 @@ namespace Satellite_DLLs.Tests
 		{
 			PropertiesForm pform = new PropertiesForm();
 			pform.UseTemplateFile = true;
-			Call(pform, "checkBoxUseTemplate_CheckedChanged", pform, EventArgs.Empty);
+			Call(pform, "checkBoxUseTemplate_Click", pform, EventArgs.Empty);
 			Assert.False(pform.DelaySign);
 			Assert.True(((Control) Get(pform, "templateFileName")).Enabled);
 			Assert.False(((Control) Get(pform, "strongNameKeyFile")).Enabled);
 			Assert.False(((Control) Get(pform, "groupBoxAssembly")).Enabled);
 			pform.DelaySign = true;
-			Call(pform, "checkBoxDelaySign_CheckedChanged", pform, EventArgs.Empty);
+			Call(pform, "checkBoxDelaySign_Click", pform, EventArgs.Empty);
 			Assert.False(pform.UseTemplateFile);
 			Assert.False(((Control) Get(pform, "templateFileName")).Enabled);
 			Assert.True(((Control) Get(pform, "strongNameKeyFile")).Enabled);
