@@ -372,33 +372,33 @@ namespace Satellite_DLLs
 		private void EditItems(ListView.SelectedListViewItemCollection items)
 		{
 			EditItem ei;
-			foreach(ListViewItem items1 in items)
+			foreach(ListViewItem litem in items)
 			{
 				ei = new EditItem();
-				ei.Resource = items1.SubItems[0].Text;
+				ei.Resource = litem.SubItems[0].Text;
 				ei.Properties = this.props;
-				if(items1.SubItems.Count > 1)
-					ei.Namespace = items1.SubItems[1].Text;
+				if(litem.SubItems.Count > 1)
+					ei.Namespace = litem.SubItems[1].Text;
 				else
 					ei.Namespace = "Root name space";
 				if(DialogResult.OK == ei.ShowDialog(this))
 				{
-					if(items1.SubItems[0].Text != ei.Resource)
+					if(litem.SubItems[0].Text != ei.Resource)
 					{
-						items1.SubItems[0].Text = ei.Resource;
+						litem.SubItems[0].Text = ei.Resource;
 						this.dirty = true;
 					}
-					if(items1.SubItems.Count > 1 )
+					if(litem.SubItems.Count > 1 )
 					{
-						if(items1.SubItems[1].Text != ei.Namespace)
+						if(litem.SubItems[1].Text != ei.Namespace)
 						{
-							items1.SubItems[1].Text =  ei.Namespace;
+							litem.SubItems[1].Text =  ei.Namespace;
 							this.dirty = true;
 						}	
 					}
 					else
 					{
-						items1.SubItems.Add(ei.Namespace);
+						litem.SubItems.Add(ei.Namespace);
 						this.dirty = true;
 					}
 				}
@@ -584,13 +584,13 @@ namespace Satellite_DLLs
 			this.listView.Items.Clear();
 			try
 			{
-				StringCollection sc = (StringCollection) bfm.Deserialize(stm);
-				StringCollection sc1 = (StringCollection) bfm.Deserialize(stm);
+				StringCollection files = (StringCollection) bfm.Deserialize(stm);
+				StringCollection namespaces = (StringCollection) bfm.Deserialize(stm);
 				ListViewItem litem;
-				for(int item=0;item<sc.Count; ++item)
+				for(int item=0;item<files.Count; ++item)
 				{
-					litem = this.listView.Items.Add(sc[item]);
-					litem.SubItems.Add(sc1[item]);
+					litem = this.listView.Items.Add(files[item]);
+					litem.SubItems.Add(namespaces[item]);
 				}
 			}
 			catch(Exception ex)
@@ -602,18 +602,18 @@ namespace Satellite_DLLs
 
 		private void Save(Stream stm)
 		{
-			StringCollection sc = new StringCollection();
-			StringCollection sc1 = new StringCollection();
+			StringCollection files = new StringCollection();
+			StringCollection namespaces = new StringCollection();
 			foreach(ListViewItem litem in this.listView.Items)
 			{
-				sc.Add(litem.SubItems[0].Text);
-				sc1.Add(litem.SubItems[1].Text);
+				files.Add(litem.SubItems[0].Text);
+				namespaces.Add(litem.SubItems[1].Text);
 			}
 				
 			BinaryFormatter bfm = new BinaryFormatter();
 			bfm.Serialize(stm, this.props);
-			bfm.Serialize(stm, sc);
-			bfm.Serialize(stm, sc1);
+			bfm.Serialize(stm, files);
+			bfm.Serialize(stm, namespaces);
 			this.dirty =  false;
 		}
 
@@ -685,8 +685,8 @@ namespace Satellite_DLLs
 			string childExtension = '.' + props.Culture.Name;
 			this.statusText.Clear();
 			string error,output;
-			StringCollection resourcefileName = new StringCollection();
-			StringCollection fullOutFullNamespace =  new StringCollection();
+			StringCollection resourceFiles = new StringCollection();
+			StringCollection resourceNames =  new StringCollection();
 			foreach(ListViewItem litem in this.listView.Items)
 			{
 				if(litem.SubItems.Count > 1)
@@ -726,8 +726,8 @@ namespace Satellite_DLLs
 						} 
 						else
 						{
-							resourcefileName.Add(props.OutputDirectory + "\\" + fileName);
-							fullOutFullNamespace.Add(nspace+"."+fileName);
+							resourceFiles.Add(props.OutputDirectory + "\\" + fileName);
+							resourceNames.Add(nspace+"."+fileName);
 						}
 						proc.Close();
 					}
@@ -767,8 +767,8 @@ namespace Satellite_DLLs
 						} 
 						else
 						{
-							resourcefileName.Add(props.OutputDirectory + "\\" + fileName);
-							fullOutFullNamespace.Add(nspace+"."+fileName);
+							resourceFiles.Add(props.OutputDirectory + "\\" + fileName);
+							resourceNames.Add(nspace+"."+fileName);
 						}
 						proc.Close();
 					}
@@ -813,8 +813,8 @@ namespace Satellite_DLLs
 						}
 						else
 						{
-							resourcefileName.Add(props.OutputDirectory + "\\" + fileName);
-							fullOutFullNamespace.Add(nspace+"."+fileName);
+							resourceFiles.Add(props.OutputDirectory + "\\" + fileName);
+							resourceNames.Add(nspace+"."+fileName);
 						}
 						proc.Close();
 					}
@@ -825,20 +825,20 @@ namespace Satellite_DLLs
 				}
 				else if(litem.Text.EndsWith(".resources")) 
 				{ 
-					resourcefileName.Add(Path.Combine(props.InputDirectory, litem.Text));
-					fullOutFullNamespace.Add(nspace+"."+fileName.Substring(fileName.LastIndexOf("\\")+1));
+					resourceFiles.Add(Path.Combine(props.InputDirectory, litem.Text));
+					resourceNames.Add(nspace+"."+fileName.Substring(fileName.LastIndexOf("\\")+1));
 				}
 			}
 			try
 			{
 				arguments = " /t:lib";
-				int limit = resourcefileName.Count;
+				int limit = resourceFiles.Count;
 				string fName;
 				string ofName;
 				for(int item=0;item<limit;++item)
 				{
-					fName = resourcefileName[item];
-					ofName = fullOutFullNamespace[item];
+					fName = resourceFiles[item];
+					ofName = resourceNames[item];
 					arguments += " /embed:\"" + fName+"," + ofName + "\"";
 				}
 				arguments += " /culture:" + this.props.Culture.Name;
