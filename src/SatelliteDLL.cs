@@ -567,7 +567,6 @@ namespace Satellite_DLLs
 				this.fileName = fileName;
 				this.DocumentFile.Text = this.fileName;
 				this.Directory.Text = this.props.OutputDirectory;
-				this.DocumentFile.Text = this.fileName;	 
 				this.Text = this.props.Culture.DisplayName;	
 				RegistryKey key =  Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\.NETFramework");
 				if(key != null)
